@@ -535,7 +535,7 @@ public class UnityCallSDK : MonoBehaviour {
         }
     }
 
-    public static void U3dCallFireBase(string id,string parameter,params object[] obj)
+    public static void U3dCallFireBase(string id,string parameter = "",params object[] obj)
     {
         try
         {
