@@ -36,7 +36,8 @@ public class HPshow : MonoBehaviour {
         {
 
             bloodPlayDO = true;
-            StartCoroutine(waitBloodPlay());
+            StopCoroutine("waitBloodPlay");
+            StartCoroutine("waitBloodPlay");
         }
     }
     IEnumerator waitBloodPlay() {

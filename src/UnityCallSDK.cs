@@ -486,7 +486,8 @@ public class UnityCallSDK : MonoBehaviour {
     public static void U3dCallSDK(string funcName,params object[] obj)
     {
 		// funcName must be numeric or this throws outside the try. Ids 51–99 mute all audio;
-		// SDKCallU3D restores volume when the plug-in reports back with an id in the same range.
+		// SDKCallU3D restores volume when the plug-in reports back with an id in the same range,
+		// and the catch below restores it when the call fails, as no report will come then.
 		if(int.Parse(funcName)>50 && int.Parse(funcName)<100)
 		{
 			AudioListener.volume = 0;
@@ -532,6 +533,10 @@ public class UnityCallSDK : MonoBehaviour {
         catch (Exception e)
         {
             Debug.Log("not find func" + e);
+			if(int.Parse(funcName)>50 && int.Parse(funcName)<100)
+			{
+				AudioListener.volume = 1;
+			}
         }
     }
 

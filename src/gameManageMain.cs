@@ -415,7 +415,7 @@ public class gameManageMain : MonoBehaviour
                 || PlayerPrefs.GetInt("openbox") == 19 )
             {
                 PlayerPrefs.SetInt("openbox2", PlayerPrefs.GetInt("openbox2") + 1);
-                
+                box2.SetActive(true);
             }
 
             rewardImage.sprite = rewardSprites[0];

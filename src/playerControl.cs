@@ -38,6 +38,7 @@ public class playerControl : MonoBehaviour {
         GetComponent<HPshow>().HP = HP;
         cameraObj = GameObject.FindGameObjectWithTag("camera").GetComponent<Camera>();
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
+        playerPosTemp = player.position;
         gm = GameObject.FindGameObjectWithTag("gameManage").GetComponent<gameManage>();
         firstwqTemp = Instantiate(firstwq[PlayerPrefs.GetInt("firstwqUse")], transform.position, transform.rotation);
         // The first weapon turns +90° about y, and the second turns −90° to face the other side.

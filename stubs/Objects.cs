@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -136,6 +137,17 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine)
         {
             Engine.Advance(new Engine.Pending { owner = this, routine = routine });
+        }
+
+        public void StartCoroutine(string methodName)
+        {
+            IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+            Engine.Advance(new Engine.Pending { owner = this, method = methodName, routine = routine });
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.routines.RemoveAll(p => p.owner == this && p.method == methodName);
         }
     }
 
