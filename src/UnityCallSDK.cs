@@ -739,12 +739,12 @@ public class UnityCallSDK : MonoBehaviour {
 
         // 2.解析Json数据
         jd = JsonMapper.ToObject(message);
-		Debug.Log ("return_Id:" + jd [(String)"id"]);
-		return_Id = jd [(String)"id"].ToString();
-		Debug.Log ("return_State" + jd [(String)"state"]);
-		return_State = jd [(String)"state"].ToString();
-		return_Time = jd [(String)"timeInterval"].ToString ();
-		return_Act = jd [(String)"act"].ToString ();
+		Debug.Log ("return_Id:" + jd ["id"]);
+		return_Id = jd ["id"].ToString();
+		Debug.Log ("return_State" + jd ["state"]);
+		return_State = jd ["state"].ToString();
+		return_Time = jd ["timeInterval"].ToString ();
+		return_Act = jd ["act"].ToString ();
 		switch(return_Id)
 		{
 			
