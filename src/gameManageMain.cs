@@ -208,7 +208,7 @@ public class gameManageMain : MonoBehaviour
             switch (secondwqNum)
             {
                 case 0:
-                    int hh = (int)((int)UnityCallSDK.Instance.timer_wq0 / 3600);
+                    int hh = (int)UnityCallSDK.Instance.timer_wq0 / 3600;
                     int mm = (int)(UnityCallSDK.Instance.timer_wq0 - hh * 60 * 60) / 60;
                     int ss = (int)(UnityCallSDK.Instance.timer_wq0 - hh * 60 * 60 - mm * 60);
                     if (hh != 0)
@@ -234,7 +234,7 @@ public class gameManageMain : MonoBehaviour
 
                     break;
                 case 1:
-                    int hh1 = (int)((int)UnityCallSDK.Instance.timer_wq1 / 3600);
+                    int hh1 = (int)UnityCallSDK.Instance.timer_wq1 / 3600;
                     int mm1 = (int)(UnityCallSDK.Instance.timer_wq1 - hh1 * 60 * 60) / 60;
                     int ss1 = (int)(UnityCallSDK.Instance.timer_wq1 - hh1 * 60 * 60 - mm1 * 60);
                     if (hh1 != 0)
@@ -256,7 +256,7 @@ public class gameManageMain : MonoBehaviour
                     }
                     break;
                 case 2:
-                    int hh2 = (int)((int)UnityCallSDK.Instance.timer_wq2 / 3600);
+                    int hh2 = (int)UnityCallSDK.Instance.timer_wq2 / 3600;
                     int mm2 = (int)(UnityCallSDK.Instance.timer_wq2 - hh2 * 60 * 60) / 60;
                     int ss2 = (int)(UnityCallSDK.Instance.timer_wq2 - hh2 * 60 * 60 - mm2 * 60);
                     if (hh2 != 0)
@@ -278,7 +278,7 @@ public class gameManageMain : MonoBehaviour
                     }
                     break;
                 case 6:
-                    int hh3 = (int)((int)UnityCallSDK.Instance.timer_wq3 / 3600);
+                    int hh3 = (int)UnityCallSDK.Instance.timer_wq3 / 3600;
                     int mm3 = (int)(UnityCallSDK.Instance.timer_wq3 - hh3 * 60 * 60) / 60;
                     int ss3 = (int)(UnityCallSDK.Instance.timer_wq3 - hh3 * 60 * 60 - mm3 * 60);
                     if (hh3 != 0)
@@ -300,7 +300,7 @@ public class gameManageMain : MonoBehaviour
                     }
                     break;
                 case 4:
-                    int hh4 = (int)((int)UnityCallSDK.Instance.timer_wq4 / 3600);
+                    int hh4 = (int)UnityCallSDK.Instance.timer_wq4 / 3600;
                     int mm4 = (int)(UnityCallSDK.Instance.timer_wq4 - hh4 * 60 * 60) / 60;
                     int ss4 = (int)(UnityCallSDK.Instance.timer_wq4 - hh4 * 60 * 60 - mm4 * 60);
                     if (hh4 != 0)
@@ -322,7 +322,7 @@ public class gameManageMain : MonoBehaviour
                     }
                     break;
                 case 5:
-                    int hh5 = (int)((int)UnityCallSDK.Instance.timer_wq5 / 3600);
+                    int hh5 = (int)UnityCallSDK.Instance.timer_wq5 / 3600;
                     int mm5 = (int)(UnityCallSDK.Instance.timer_wq5 - hh5 * 60 * 60) / 60;
                     int ss5 = (int)(UnityCallSDK.Instance.timer_wq5 - hh5 * 60 * 60 - mm5 * 60);
                     if (hh5 != 0)
