@@ -129,10 +129,10 @@ public class LuckyDraw : MonoBehaviour
                 images[0].transform.position = originPosA;
                 rollingCount += 1;
                 // The sprite index wraps at 6, so sprites needs six entries in reel order.
-                images[0].sprite = sprites[(rollingCount + 2) % 6];
+                images[0].sprite = sprites[(rollingCount + 2) % LotteryItemTypeCount];
                 // Speed loses 7500 spread over all steps, so it ends at minRollSpeed. For example,
                 // target 3 gives 3 + 36 = 39 steps of about 192.3 each, and 8000 − 7500 = 500.
-                rollSpeed -= (7500) / (rollingCountTarget + 6 * rollCount);
+                rollSpeed -= (maxRollSpeed - minRollSpeed) / (rollingCountTarget + LotteryItemTypeCount * rollCount);
 
                 images.RemoveAt(0);
                 for (int i = 0; i < imageOrigins.Length; i++)
@@ -148,7 +148,7 @@ public class LuckyDraw : MonoBehaviour
 
             // rollingCount rises by exactly 1 per step, so equality is reached. Stopping after
             // target + 36 steps leaves the prize's sprite in the center.
-            if (rollingCount == rollingCountTarget + 6 * rollCount)
+            if (rollingCount == rollingCountTarget + LotteryItemTypeCount * rollCount)
             {
                 IsRolling = false;
                 // Snaps the queue onto the four slots so the small overshoot from the last frame
